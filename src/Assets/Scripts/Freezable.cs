@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 public class Freezable : MonoBehaviour
 {
-    private float x;
-    private float y;
+    private float spawnX;
+    private float spawnY;
     private float lastTime;
 
     [SerializeField] private float time;
@@ -17,8 +17,8 @@ public class Freezable : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        x = gameObject.transform.position.x;
-        y = gameObject.transform.position.y;
+        spawnX = gameObject.transform.position.x;
+        spawnY = gameObject.transform.position.y;
         lastTime = time;
 
         launchVector = Vector2.zero;
@@ -27,8 +27,8 @@ public class Freezable : MonoBehaviour
         clicked = false;
         textBox.GetComponent<InputField>().text = time.ToString();
 
-        gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(x, y, -9));
-        gameObject.GetComponent<LineRenderer>().SetPosition(1, new Vector3(x - launchVector.x, y - launchVector.y, -9));
+        gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(spawnX, spawnY, -9));
+        gameObject.GetComponent<LineRenderer>().SetPosition(1, new Vector3(spawnX - launchVector.x, spawnY - launchVector.y, -9));
     }
 
     // Update is called once per frame
@@ -63,12 +63,12 @@ public class Freezable : MonoBehaviour
 
     public void Respawn()
     {
-        gameObject.transform.position = new Vector3(x, y, gameObject.transform.position.z);
+        gameObject.transform.position = new Vector3(spawnX, spawnY, gameObject.transform.position.z);
         gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
         
-        gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(x, y, -9));
-        gameObject.GetComponent<LineRenderer>().SetPosition(1, new Vector3(x - launchVector.x, y - launchVector.y, -9));
+        gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(spawnX, spawnY, -9));
+        gameObject.GetComponent<LineRenderer>().SetPosition(1, new Vector3(spawnX - launchVector.x, spawnY - launchVector.y, -9));
 
         time = lastTime;
         textBox.SetActive(true);
@@ -94,8 +94,8 @@ public class Freezable : MonoBehaviour
         set 
         {
             launchVector = value;
-            gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(x, y, -9));
-            gameObject.GetComponent<LineRenderer>().SetPosition(1, new Vector3(x - launchVector.x, y - launchVector.y, -9));
+            gameObject.GetComponent<LineRenderer>().SetPosition(0, new Vector3(spawnX, spawnY, -9));
+            gameObject.GetComponent<LineRenderer>().SetPosition(1, new Vector3(spawnX - launchVector.x, spawnY - launchVector.y, -9));
         }
     }
 
